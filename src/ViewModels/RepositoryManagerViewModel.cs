@@ -11,10 +11,11 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
+using Localization = Tallenex.Bimaxon.Mui.Localization;
 
 namespace Tallenex.Bimaxon.UI.ViewModels
 {
-	public partial class RepositoryManagerViewModel<T> : BindableBase where T : IConfiguration
+	public partial class RepositoryManagerViewModel<T> : BindableBase where T : class, IConfiguration
 	{
 		private bool _useEventForSaving;
 		private IEventAggregator _eventAggregator;

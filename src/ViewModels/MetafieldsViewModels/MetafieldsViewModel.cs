@@ -173,8 +173,8 @@ namespace Tallenex.Bimaxon.UI.ViewModels.MetafieldsViewModels
                 {
                     // A selected property matches by Name. The additional property is checked only
                     // when nothing matched and at least one metafield is of type Table. An entry
-                    // with no SelectedProperty throws here, and the catch turns that into false.
-                    var any = _metafieldItems.Any(x => properties.Any(p => x.SelectedProperty.Name == p));
+                    // with no SelectedProperty matches nothing.
+                    var any = _metafieldItems.Any(x => properties.Any(p => x.SelectedProperty?.Name == p));
                     if (!any)
                     {
                         if (_metafieldItems.Any(mf => mf.Metafield.MetafieldType == TableMetafieldType.Table))
@@ -196,7 +196,7 @@ namespace Tallenex.Bimaxon.UI.ViewModels.MetafieldsViewModels
                 if (!IsNullOrEmptyIList(guids) && !IsNullOrEmptyIList(_metafieldItems))
                 {
                     // Same rule as the name check, but it compares property GUIDs.
-                    var any = _metafieldItems.Any(x => guids.Any(p => x.SelectedProperty.Guid == p));
+                    var any = _metafieldItems.Any(x => guids.Any(p => x.SelectedProperty?.Guid == p));
                     if (!any)
                     {
                         if (_metafieldItems.Any(mf => mf.Metafield.MetafieldType == TableMetafieldType.Table))

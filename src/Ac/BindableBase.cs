@@ -1,0 +1,6 @@
+namespace Ac.CommonInterfaces.BaseClasses
+{
+	public class BindableBase : Tallenex.CommonInterfaces.BaseClasses.BindableBase
+	{
+	}
+}

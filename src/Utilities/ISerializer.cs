@@ -1,0 +1,8 @@
+namespace Tallenex.Utilities.DataConversion
+{
+	public interface ISerializer
+	{
+		string Serialize<T>(T item);
+		T Deserialize<T>(string text);
+	}
+}
