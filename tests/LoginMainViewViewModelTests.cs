@@ -35,6 +35,25 @@ namespace Tallenex.Bimaxon.UI.Tests
 		}
 
 		[Fact]
+		public void LoginWithoutRememberMeClosesAndLeavesNoCredentials()
+		{
+			var viewModel = new LoginMainViewViewModel(new Api())
+			{
+				Email = "user@example.com",
+				Password = new NetworkCredential(string.Empty, "secret").SecurePassword
+			};
+			var closes = 0;
+			viewModel.Close += result => closes++;
+
+			viewModel.LoginCommand.Execute(null);
+			Creds.Save("user@example.com", "secret");
+			viewModel.LoginCommand.Execute(null);
+
+			Assert.Equal(2, closes);
+			Assert.Null(Creds.GetCreds());
+		}
+
+		[Fact]
 		public void RefusedLoginShowsMessageAndStaysOpen()
 		{
 			var viewModel = new LoginMainViewViewModel(new Api()) { Email = "user@example.com" };

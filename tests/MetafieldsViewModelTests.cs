@@ -62,6 +62,18 @@ namespace Tallenex.Bimaxon.UI.Tests
 		}
 
 		[Fact]
+		public void UpdatePropertiesKeepsSelectionByGuid()
+		{
+			var viewModel = CreateViewModel();
+			viewModel.MetafieldItems[0].SelectedProperty = _properties[1];
+
+			viewModel.UpdateProperties(new List<PropertyViewModel> { new PropertyViewModel { Name = "Height (mm)", Guid = "p2" } });
+
+			Assert.Equal("Height (mm)", viewModel.MetafieldItems[0].SelectedProperty.Name);
+			Assert.Equal("p2", viewModel.MetafieldItems[0].EntryConfig.PropertyGuid);
+		}
+
+		[Fact]
 		public void AnySelectedPropertySameSkipsEmptyEntriesAndCountsTableAdditional()
 		{
 			var viewModel = CreateViewModel();
@@ -84,6 +96,7 @@ namespace Tallenex.Bimaxon.UI.Tests
 
 			Assert.NotNull(entry.GetErrors(nameof(entry.SelectedProperty)));
 			Assert.Null(entry.GetErrors(nameof(entry.SelectedPropertyAdditional)));
+			Assert.NotNull(viewModel.MetafieldItems[1].GetErrors(nameof(entry.SelectedPropertyAdditional)));
 
 			viewModel.RemoveErrorValidationForSelectedProperty();
 

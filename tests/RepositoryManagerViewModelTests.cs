@@ -29,13 +29,16 @@ namespace Tallenex.Bimaxon.UI.Tests
 		}
 
 		[Fact]
-		public void InitOnEmptyFolderCreatesAndSelectsDefault()
+		public void InitOnFolderWithoutReadableFileCreatesAndSelectsDefault()
 		{
+			Directory.CreateDirectory(_directory);
+			File.WriteAllText(Path.Combine(_directory, "Broken.json"), "{");
 			TestConfiguration published = null;
 			_eventAggregator.GetEvent<RepositoryChangedEvent<TestConfiguration>>().Subscribe(x => published = x);
 
 			var viewModel = CreateViewModel(false);
 
+			Assert.Same(viewModel.CurrentConfig, viewModel.AvailableConfigurations.Single());
 			Assert.True(viewModel.CurrentConfig.Item.IsDefaultConfiguration);
 			Assert.Same(viewModel.CurrentConfig.Item, published);
 			Assert.True(File.Exists(Path.Combine(_directory, "Default.json")));

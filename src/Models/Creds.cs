@@ -31,7 +31,7 @@ namespace Tallenex.Bimaxon.Models.DTO
 
 		public static void Delete()
 		{
-			File.Delete(FilePath);
+			if (File.Exists(FilePath)) File.Delete(FilePath);
 		}
 	}
 }
