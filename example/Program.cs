@@ -77,7 +77,8 @@ namespace Tallenex.Bimaxon.Example
 			configurations.ParentWindow = window;
 			window.Closed += (sender, e) =>
 			{
-				metafields.SaveCurrentConfig();
+				if (!metafields.SaveCurrentConfig())
+					MessageBox.Show("The metafields mapping was not saved.");
 				app.Shutdown();
 			};
 			app.Run(window);

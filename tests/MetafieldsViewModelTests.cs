@@ -51,7 +51,7 @@ namespace Tallenex.Bimaxon.UI.Tests
 			viewModel.MetafieldItems[1].SelectedProperty = _properties[1];
 			viewModel.MetafieldItems[1].SelectedPropertyAdditional = _properties[2];
 			viewModel.WriteMetafields = true;
-			viewModel.SaveCurrentConfig();
+			Assert.True(viewModel.SaveCurrentConfig());
 
 			var restored = CreateViewModel();
 
@@ -59,6 +59,11 @@ namespace Tallenex.Bimaxon.UI.Tests
 			Assert.Equal("p1", restored.MetafieldItems[0].SelectedProperty.Guid);
 			Assert.Equal("p2", restored.MetafieldItems[1].SelectedProperty.Guid);
 			Assert.Equal("p3", restored.MetafieldItems[1].SelectedPropertyAdditional.Guid);
+
+			var serializer = new JsonSerializer();
+			var noClass = new MetafieldsViewModel(new EventAggregator(), serializer,
+				new ConfigurationsRepository<MetafieldsValueConfiguration>(_filePath, serializer));
+			Assert.False(noClass.SaveCurrentConfig());
 		}
 
 		[Fact]

@@ -144,24 +144,26 @@ namespace Tallenex.Bimaxon.UI.ViewModels.MetafieldsViewModels
                 metafieldEntry.SetSelectionByConfig(_currentConfig?.Items?.Find(x => x.MetafielGUID == metafieldEntry.GUID));
             }
         }
-        public void SaveCurrentConfig()
+        public bool SaveCurrentConfig()
         {
             try
             {
                 // Items is rebuilt from the current entries, so mappings for metafields not shown
                 // in this class are dropped on save. Any failure, including a null config when no
-                // class was selected, is swallowed and nothing is saved.
+                // class was selected, returns false and nothing is saved.
                 _currentConfig.Items.Clear();
                 foreach (var metafieldEntry in _metafieldItems)
                 {
                     _currentConfig.Items.Add(metafieldEntry.EntryConfig);
                 }
                 _repository.SaveConfig(_currentConfig);
+                return true;
             }
             catch
             {
 
             }
+            return false;
         }
 
         public bool AnySelectedPropertySame(List<string> properties)

@@ -70,11 +70,11 @@ namespace Tallenex.Bimaxon.UI.UserControls.LoginViews.Views
 
 		private void CloseView(bool b)
 		{
-			this.DialogResult = b;
 			var viewModel = DataContext as ViewModelBaseWithUIValidation;
 			if (viewModel != null) viewModel.Close -= CloseView;
 			// Closing is removed first so this close skips the CanClose check.
 			this.Closing -= ViewClosing;
+			this.DialogResult = b;
 			this.Close();
 		}
 
