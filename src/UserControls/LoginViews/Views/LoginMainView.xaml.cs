@@ -38,15 +38,15 @@ namespace Tallenex.Bimaxon.UI.UserControls.LoginViews.Views
 		private void OnLoaded(object sender, RoutedEventArgs e)
 		{
 			this.SetFormLocationByMouse();
-			Creds _creds = Creds.GetCreds();
-			if (_creds != null)
+			Creds creds = Creds.GetCreds();
+			if (creds != null)
 			{
-				EmailBox.Text = _creds.Eml;
+				EmailBox.Text = creds.Eml;
 				// Setting Password raises PasswordChanged, which pushes the restored value to the
 				// view model.
-				PasswordBox.Password = _creds.Ky;
+				PasswordBox.Password = creds.Ky;
 				RememberMeCheckBox.IsChecked = true;
-				_creds = null;
+				creds = null;
 			}
 		}
 
@@ -58,8 +58,8 @@ namespace Tallenex.Bimaxon.UI.UserControls.LoginViews.Views
 				{
 					// Late-bound: a DataContext lacking a settable Password throws, and that is
 					// ignored.
-					dynamic dynamic = DataContext;
-					dynamic.Password = ((PasswordBox)sender).SecurePassword;
+					dynamic viewModel = DataContext;
+					viewModel.Password = ((PasswordBox)sender).SecurePassword;
 				}
 			}
 			catch
@@ -68,13 +68,13 @@ namespace Tallenex.Bimaxon.UI.UserControls.LoginViews.Views
 			}
 		}
 
-		private void CloseView(bool b)
+		private void CloseView(bool dialogResult)
 		{
 			var viewModel = DataContext as ViewModelBaseWithUIValidation;
 			if (viewModel != null) viewModel.Close -= CloseView;
 			// Closing is removed first so this close skips the CanClose check.
 			this.Closing -= ViewClosing;
-			this.DialogResult = b;
+			this.DialogResult = dialogResult;
 			this.Close();
 		}
 
