@@ -49,7 +49,7 @@ namespace Tallenex.Bimaxon.UI.ViewModels
 				SetProperty(ref _currentConfig, value);
 				if (_currentConfig != null)
 				{
-					EventAggregator.GetEvent<RepositoryChangedEvent<T>>().Publish(_currentConfig?.Item);
+					EventAggregator.GetEvent<RepositoryChangedEvent<T>>().Publish(_currentConfig.Item);
 				}
 			}
 		}
@@ -193,7 +193,7 @@ namespace Tallenex.Bimaxon.UI.ViewModels
 				getValue.tbValue.Text = currentValue;
 				// Names already in the list are passed as reserved, so the dialog can reject a
 				// name that is already taken.
-				getValue.ReservedNames = AvailableConfigurations.Select(x => x.Item.Name)?.ToList() ?? new List<string>();
+				getValue.ReservedNames = AvailableConfigurations.Select(x => x.Item.Name).ToList();
 				if (ParentWindow != null)
 				{
 					getValue.Owner = ParentWindow;

@@ -1,4 +1,3 @@
-#nullable disable
 using Tallenex.Bimaxon.Models.ClassifierAPIAdapterImplementation;
 using Tallenex.Bimaxon.Models.DTO.MetafieldsPersistanceClasses;
 using Tallenex.Bimaxon.UI.Factories;
@@ -47,12 +46,12 @@ namespace Tallenex.Bimaxon.UI.ViewModels.MetafieldsViewModels
         }
         private ConfigurationsRepository<MetafieldsValueConfiguration> _repository;
         private List<PropertyViewModel> _properties;
-        private Prism.Events.IEventAggregator _eventAggregator;
+        private IEventAggregator _eventAggregator;
         private ISerializer _serializer;
         private MetafieldsValueConfiguration _currentConfig;
         private bool _writeMetafields;
 
-        public MetafieldsViewModel(Prism.Events.IEventAggregator eventAggregator, ISerializer serializer, ConfigurationsRepository<MetafieldsValueConfiguration> repository)
+        public MetafieldsViewModel(IEventAggregator eventAggregator, ISerializer serializer, ConfigurationsRepository<MetafieldsValueConfiguration> repository)
         {
             _eventAggregator = eventAggregator;
             _serializer = serializer;
@@ -100,11 +99,9 @@ namespace Tallenex.Bimaxon.UI.ViewModels.MetafieldsViewModels
             MetafieldItems.Clear();
             if (selectedClass?.Metafields is not null)
             {
-                var metafieldDtos = selectedClass?.Metafields;
-                foreach (var metafield in metafieldDtos)
+                foreach (var metafield in selectedClass.Metafields)
                 {
-                    var mv = new MetafieldEntryViewModel(_eventAggregator, ApiClassifier, _serializer, metafield, _properties);
-                    MetafieldItems.Add(mv);
+                    MetafieldItems.Add(new MetafieldEntryViewModel(_eventAggregator, ApiClassifier, _serializer, metafield, _properties));
                 }
             }
             if (selectedClass is not null)

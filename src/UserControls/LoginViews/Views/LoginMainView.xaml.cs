@@ -46,7 +46,6 @@ namespace Tallenex.Bimaxon.UI.UserControls.LoginViews.Views
 				// view model.
 				PasswordBox.Password = creds.Ky;
 				RememberMeCheckBox.IsChecked = true;
-				creds = null;
 			}
 		}
 
